@@ -48,7 +48,36 @@ public static class Scenes {
 		}
 	}
 
+	static Canvas Screen (string name) {
+		return Hidden (Make (name).AddComponent<Canvas> ());
+	}
+
+	static Text Label (string name, Canvas canvas) {
+		return Make (name, canvas.transform).AddComponent<Text> ();
+	}
+
+	/// <summary>
+	/// The round: its controllers, the HUD, the objective, end, pause and help screens, and the
+	/// joystick's camera.
+	/// </summary>
 	static void GamePlay () {
-		Make ("GameManager");
+		GameObject manager = Make ("GameManager");
+		GameplayController round = manager.AddComponent<GameplayController> ();
+		GameplayUIController screens = manager.AddComponent<GameplayUIController> ();
+		round.HUDCanvas = screens.HUDCanvas = Make ("HUDCanvas").AddComponent<Canvas> ();
+		round.TimeText = Label ("TimeText", round.HUDCanvas);
+		round.ScoreText = Label ("ScoreText", round.HUDCanvas);
+		round.VKilledText = Label ("VKilledText", round.HUDCanvas);
+		round.CKilledText = Label ("CKilledText", round.HUDCanvas);
+		round.timeSlider = Make ("TimeSlider", round.HUDCanvas.transform).AddComponent<Slider> ();
+		round.ObjectiveCanvas = Screen ("ObjectiveCanvas");
+		round.ObjectiveText = Label ("ObjectiveText", round.ObjectiveCanvas);
+		round.completedCanvas = Screen ("CompletedCanvas");
+		round.ScoreTextComplete = Label ("ScoreTextComplete", round.completedCanvas);
+		round.failedCanvas = Screen ("FailedCanvas");
+		round.ScoreTextFail = Label ("ScoreTextFail", round.failedCanvas);
+		screens.pauseCanvas = Screen ("PauseCanvas");
+		screens.HelpCanvas = Screen ("HelpCanvas");
+		round.Joystick = screens.JoyStick = Make ("JoystickCamera", null, 0, 100, 0).AddComponent<Camera> ();
 	}
 }
