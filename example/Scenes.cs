@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.UI;
+using UnitySampleAssets.Vehicles.Car;
 
 /// <summary>
 /// Builds the game's scenes in code, each wired as the game wires it in the editor.
@@ -57,8 +58,9 @@ public static class Scenes {
 	}
 
 	/// <summary>
-	/// The round: its controllers, the HUD, the objective, end, pause and help screens, and the
-	/// joystick's camera.
+	/// The round: its controllers, the HUD, the objective, end, pause and help screens, the
+	/// joystick; the bull, its follow camera, a car on a loop of waypoints, a walker on its path
+	/// and their minimap markers.
 	/// </summary>
 	static void GamePlay () {
 		GameObject manager = Make ("GameManager");
@@ -79,5 +81,45 @@ public static class Scenes {
 		screens.pauseCanvas = Screen ("PauseCanvas");
 		screens.HelpCanvas = Screen ("HelpCanvas");
 		round.Joystick = screens.JoyStick = Make ("JoystickCamera", null, 0, 100, 0).AddComponent<Camera> ();
+		GameObject knob = Make ("Knob", round.Joystick.transform, 0, 100, 5);
+		knob.AddComponent<Collider> ();
+		knob.AddComponent<JoyStick> ().cameraObject = round.Joystick.gameObject;
+
+		round.bull = Make ("Player");
+		round.bull.AddComponent<Collider> ();
+		round.bull.AddComponent<Animation> ().clip = new AnimationClip { name = "BullPreCharge", length = 1 };
+		round.bull.AddComponent<animationhandling> ();
+		GameObject camera = Make ("Main Camera", null, 0, 10, -10);
+		camera.AddComponent<Camera> ();
+		SmoothFollowCSharp follow = camera.AddComponent<SmoothFollowCSharp> ();
+		follow.target = round.bull.transform;
+		follow.NewTarget = Make ("NewTarget", round.bull.transform, 0, 1, 2).transform;
+
+		GameObject path = Make ("Path");
+		for (int i = 0; i < 8; ++i) {
+			Make ("Waypoint" + i, path.transform, 20 * MathF.Sin (i * MathF.PI / 4), 0, 20 * MathF.Cos (i * MathF.PI / 4));
+		}
+		GameObject car = Make ("Car");
+		car.AddComponent<Collider> ().radius = 1;
+		WP steering = car.AddComponent<WP> ();
+		steering.Path = path;
+		steering.Car = car;
+		steering.Script = car.AddComponent<CarAIControl> ();
+		steering.ControlScript = car.AddComponent<CarController> ();
+		steering.raycastobject = Make ("RaycastObject", car.transform, 0, 0, 0.5f);
+		car.AddComponent<StartPositionForVehicles> ();
+
+		GameObject walk = Make ("WalkPath");
+		Make ("Point0", walk.transform, 30, 0, 30);
+		Make ("Point1", walk.transform, 40, 0, 30);
+		GameObject civilian = Make ("Civilian");
+		civilian.AddComponent<hoMove> ().pathContainer = walk.transform;
+		civilian.AddComponent<StartPosition> ();
+
+		foreach (GameObject target in new[] { round.bull, car, civilian }) {
+			GameObject marker = Make (target.name + "Marker", null, 0, 50, 0);
+			marker.AddComponent<Renderer> ();
+			marker.AddComponent<MapPositions> ().TargetOriginal = target;
+		}
 	}
 }

@@ -40,12 +40,19 @@ public class WP : MonoBehaviour {
 			currentposition = Path.transform.GetChild(i).transform;
 			i++;
 		}
-		else if(i == Path.transform.childCount){
-			// Once i reaches the child count it goes back to child 0, which makes a closed loop.
+		else if(i == Path.transform.childCount && Vector3.Distance (Car.transform.position, currentposition.position) < 4f){
+			// Once it reaches the last child it goes back to child 0, which makes a closed loop.
 			i = 0;
 			currentposition = Path.transform.GetChild(i).transform;
 		}
 		Script.target = currentposition;
+		// Something a short way ahead stops the car, and Reverse moves it on.
+		if (!AlreadyStart && Physics.Raycast (raycastobject.transform.position, raycastobject.transform.forward, out hit, 5f)) {
+			AlreadyStart = true;
+			Script.enabled = false;
+			ControlScript.enabled = false;
+			StartCoroutine ("Reverse");
+		}
 	}
 
 	/// <summary>

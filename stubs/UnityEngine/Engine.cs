@@ -383,6 +383,10 @@ namespace UnityEngine {
 			}
 			return hitInfo.collider != null;
 		}
+
+		public static bool Raycast (Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) {
+			return Raycast (new Ray (origin, direction), out hitInfo) && hitInfo.distance <= maxDistance;
+		}
 	}
 
 	public class AnimationClip {
