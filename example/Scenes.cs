@@ -21,14 +21,18 @@ public static class Scenes {
 		return made;
 	}
 
-	static T Hidden<T> (T component) where T : Component {
-		component.gameObject.SetActive (false);
-		return component;
+	/// <summary>
+	/// A canvas hidden at load.
+	/// </summary>
+	static Canvas Screen (string name) {
+		Canvas screen = Make (name).AddComponent<Canvas> ();
+		screen.gameObject.SetActive (false);
+		return screen;
 	}
 
 	static void MainMenu () {
 		MainMenuController menu = Make ("MainMenu").AddComponent<MainMenuController> ();
-		menu.exitCanvas = Hidden (Make ("ExitCanvas").AddComponent<Canvas> ());
+		menu.exitCanvas = Screen ("ExitCanvas");
 		Transform bull = Make ("Bull").transform;
 		GameObject camera = Make ("Main Camera", null, 0, 5, -10);
 		camera.AddComponent<Camera> ();
@@ -47,10 +51,6 @@ public static class Scenes {
 		for (int level = 1; level <= 10; ++level) {
 			Make ("Lock", Make ("Level" + level, picker.gameLevels.transform).transform);
 		}
-	}
-
-	static Canvas Screen (string name) {
-		return Hidden (Make (name).AddComponent<Canvas> ());
 	}
 
 	static Text Label (string name, Canvas canvas) {
