@@ -137,12 +137,12 @@ public class GameplayController : MonoBehaviour {
 	void Update () {
 		// The flags make each end screen fire only once even though Update keeps running while
 		// timeScale is 0.
-		if (time <= 0 && !isLevelFailed) {
+		if (time <= 0 && !isLevelFailed && !isLevelCompleted) {
 			LevelFailed ();
 		}
 
-		// Targets are minimums, so extra hits still count; the timer and the targets are checked
-		// separately, so both end screens can show in one frame.
+		// Targets are minimums, so extra hits still count; once one end screen shows, the other
+		// never does.
 		if (PlayerPrefs.GetInt ("levelNumber") == 1 && CivilianKilled >= 2 && !isLevelCompleted) {
 			LeveComplete();	
 		}
@@ -176,6 +176,9 @@ public class GameplayController : MonoBehaviour {
 	}
 
 	void LeveComplete(){
+		if (isLevelFailed) {
+			return;
+		}
 		isLevelCompleted = true;
 		if (showAds % 2 == 0) {
 			AdNetwork.showChartboost ();

@@ -56,9 +56,11 @@ public class GameplayUIController : MonoBehaviour {
 	public void OnNext(){
 		levelno = PlayerPrefs.GetInt ("levelNumber");
 		unLockedLevels = PlayerPrefs.GetInt ("unlockedLevels");
-		// Advances the level and makes sure it is unlocked, then reloads the same gameplay scene,
-		// whose Awake resets timeScale.
-		PlayerPrefs.SetInt ("levelNumber", levelno + 1);
+		// Advances the level, but not past the last, 10, and makes sure it is unlocked, then reloads
+		// the same gameplay scene, whose Awake resets timeScale.
+		if (levelno < 10) {
+			PlayerPrefs.SetInt ("levelNumber", levelno + 1);
+		}
 		if (unLockedLevels <= levelno) {
 		    PlayerPrefs.SetInt("unlockedLevels", levelno+1);
 		}

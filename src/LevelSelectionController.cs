@@ -20,8 +20,8 @@ public class LevelSelectionController : MonoBehaviour {
 		}
 		unLockedLevels = PlayerPrefs.GetInt ("unlockedLevels");
 		// Starts at child 1 because child 0 is level 1, which is never locked; this assumes child
-		// order matches level order.
-		for (int i=1; i<unLockedLevels; ++i) {
+		// order matches level order. Beating the last level unlocks one more than there are.
+		for (int i=1; i<unLockedLevels && i<totalGameLevels; ++i) {
             gameLevels.transform.GetChild (i).FindChild ("Lock").gameObject.SetActive (false);		
 		}	
 	}

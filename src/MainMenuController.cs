@@ -17,9 +17,8 @@ public class MainMenuController : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		// GetKey is true on every frame the key is held, so the ad call repeats while Escape stays
-		// down.
-		if ( Input.GetKey( KeyCode.Escape ) ){
+		// GetKeyDown is true only in the frame the key goes down, so a held Escape asks for one ad.
+		if ( Input.GetKeyDown( KeyCode.Escape ) ){
 			AdNetwork.showChartboost ();
 			exitCanvas.gameObject.SetActive(true);
 		}

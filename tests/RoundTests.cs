@@ -61,6 +61,19 @@ public class RoundTests : Play {
 	}
 
 	[Fact]
+	public void NextAfterTheLastLevelPlaysItAgainAndThePickerOpens () {
+		Round (10, 10);
+		for (int hit = 0; hit < 7; ++hit) {
+			Do ("call CivilianKilledAddition", hit < 5 ? "call CarKilledAddition" : "");
+		}
+		Do ("call OnNext", "wait 4");
+		Assert.Equal ("Hit 7 Civilian and 5 Vehicles.", Text ("ObjectiveText"));
+		Do ("call OnHome", "call OnPlay");
+		Assert.False (Find ("Level10").transform.FindChild ("Lock").gameObject.activeSelf);
+		Assert.DoesNotContain ("Exception", output.ToString ());
+	}
+
+	[Fact]
 	public void RunningOutOfTimeFailsTheLevel () {
 		Round (3, 3);
 		Do ("call CivilianKilledAddition", "wait 72");

@@ -72,6 +72,8 @@ namespace UnityEngine {
 				}
 			}
 			Input.mouseWasHeld = Input.mouseHeld;
+			Input.keysWereHeld.Clear ();
+			Input.keysWereHeld.UnionWith (Input.keysHeld);
 		}
 
 		/// <summary>

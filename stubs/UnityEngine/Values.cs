@@ -274,6 +274,7 @@ namespace UnityEngine {
 		Began,
 		Moved,
 		Ended,
+		Canceled,
 	}
 
 	public struct Touch {
@@ -283,7 +284,8 @@ namespace UnityEngine {
 	}
 
 	/// <summary>
-	/// Only the left mouse button; a button's Down and Up are true in the frame it changed.
+	/// Only the left mouse button; a button's Down and Up, and a key's Down, are true in the frame
+	/// it changed.
 	/// </summary>
 	public static class Input {
 		public static Vector3 mousePosition;
@@ -291,6 +293,7 @@ namespace UnityEngine {
 		internal static bool mouseWasHeld;
 		public static Touch[] touches = new Touch[0];
 		public static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode> ();
+		internal static readonly HashSet<KeyCode> keysWereHeld = new HashSet<KeyCode> ();
 
 		public static int touchCount {
 			get { return touches.Length; }
@@ -312,8 +315,8 @@ namespace UnityEngine {
 			return button == 0 && !mouseHeld && mouseWasHeld;
 		}
 
-		public static bool GetKey (KeyCode key) {
-			return keysHeld.Contains (key);
+		public static bool GetKeyDown (KeyCode key) {
+			return keysHeld.Contains (key) && !keysWereHeld.Contains (key);
 		}
 	}
 
