@@ -34,8 +34,8 @@ public class GameplayController : MonoBehaviour {
 	private int time = 150;
 	int CurrentLevel;
 	public GameObject bull;
-	int CLCIvilian;
-	int CLVehicles;
+	int CivilianTarget;
+	int VehicleTarget;
 	/// <summary>
 	/// Static, so it survives scene reloads; its parity picks which interstitial the end screens
 	/// show, and each end screen advances it.
@@ -72,60 +72,60 @@ public class GameplayController : MonoBehaviour {
 		// Update repeats the same targets, so both places must change together.
 		if (PlayerPrefs.GetInt ("levelNumber") == 1) {
 			time = 100;
-			CLCIvilian = 2;
-			CLVehicles = 0;
+			CivilianTarget = 2;
+			VehicleTarget = 0;
 			ObjectiveString = "Hit 2 Civilians.";
 		} else if (PlayerPrefs.GetInt ("levelNumber") == 2) {
 			time = 100;
-			CLCIvilian = 3;
-			CLVehicles = 0;
+			CivilianTarget = 3;
+			VehicleTarget = 0;
 			ObjectiveString = "Hit 3 Civilians.";
 		}else if (PlayerPrefs.GetInt ("levelNumber") == 3) {
 			time = 70;
-			CLCIvilian = 0;
-			CLVehicles = 1;
+			CivilianTarget = 0;
+			VehicleTarget = 1;
 			ObjectiveString = "Hit 1 Vehicle.";
 		}
 		else if (PlayerPrefs.GetInt ("levelNumber") == 4) {
 			time = 120;
-			CLCIvilian = 2;
-			CLVehicles = 1;
+			CivilianTarget = 2;
+			VehicleTarget = 1;
 			ObjectiveString = "Hit 2 Civilians and 1 Vehicle.";
 		}
 		else if (PlayerPrefs.GetInt ("levelNumber") == 5) {
 			time = 140;
-			CLCIvilian = 2;
-			CLVehicles = 2;
+			CivilianTarget = 2;
+			VehicleTarget = 2;
 			ObjectiveString = "Hit 2 Civilians and 2 Vehicles.";
 		}
 		else if (PlayerPrefs.GetInt ("levelNumber") == 6) {
 			time = 165;
-			CLCIvilian = 4;
-			CLVehicles = 2;
+			CivilianTarget = 4;
+			VehicleTarget = 2;
 			ObjectiveString = "Hit 4 Civilians and 2 Vehicles.";
 		}
 		else if (PlayerPrefs.GetInt ("levelNumber") == 7) {
 			time = 200;
-			CLCIvilian = 4;
-			CLVehicles = 3;
+			CivilianTarget = 4;
+			VehicleTarget = 3;
 			ObjectiveString = "Hit 4 Civilians and 3 Vehicles.";
 		}
 		else if (PlayerPrefs.GetInt ("levelNumber") == 8) {
 			time = 225;
-			CLCIvilian = 3;
-			CLVehicles = 4;
+			CivilianTarget = 3;
+			VehicleTarget = 4;
 			ObjectiveString = "Hit 3 Civilian and 4 Vehicles.";
 		}
 		else if (PlayerPrefs.GetInt ("levelNumber") == 9) {
 			time = 235;
-			CLCIvilian = 6;
-			CLVehicles = 2;
+			CivilianTarget = 6;
+			VehicleTarget = 2;
 			ObjectiveString = "Hit 6 Civilian and  Vehicles 2.";
 		}
 		else if (PlayerPrefs.GetInt ("levelNumber") == 10) {
 			time = 300;
-			CLCIvilian = 7;
-			CLVehicles = 5;
+			CivilianTarget = 7;
+			VehicleTarget = 5;
 			ObjectiveString = "Hit 7 Civilian and 5 Vehicles.";
 		}
 
@@ -144,38 +144,38 @@ public class GameplayController : MonoBehaviour {
 		// Targets are minimums, so extra hits still count; once one end screen shows, the other
 		// never does.
 		if (PlayerPrefs.GetInt ("levelNumber") == 1 && CivilianKilled >= 2 && !isLevelCompleted) {
-			LeveComplete();	
+			LevelComplete();	
 		}
 		if (PlayerPrefs.GetInt ("levelNumber") == 2 && CivilianKilled >= 3 && !isLevelCompleted) {
-			LeveComplete();
+			LevelComplete();
 		}
 		if (PlayerPrefs.GetInt ("levelNumber") == 3 && CarKilled >= 1 && !isLevelCompleted) {
-			LeveComplete();
+			LevelComplete();
 		}
 		if (PlayerPrefs.GetInt ("levelNumber") == 4 && CarKilled >= 1 && CivilianKilled >= 2 && !isLevelCompleted) {
-			LeveComplete();
+			LevelComplete();
 		}
 		if (PlayerPrefs.GetInt ("levelNumber") == 5 && CarKilled >= 2 && CivilianKilled >= 2 && !isLevelCompleted) {
-			LeveComplete();
+			LevelComplete();
 		}
 		if (PlayerPrefs.GetInt ("levelNumber") == 6 && CarKilled >= 2 && CivilianKilled >= 4 && !isLevelCompleted) {
-			LeveComplete();
+			LevelComplete();
 		}
 		if (PlayerPrefs.GetInt ("levelNumber") == 7 && CarKilled >= 3 && CivilianKilled >= 4 && !isLevelCompleted) {
-			LeveComplete();
+			LevelComplete();
 		}
 		if (PlayerPrefs.GetInt ("levelNumber") == 8 && CarKilled >= 4 && CivilianKilled >= 3 && !isLevelCompleted) {
-			LeveComplete();
+			LevelComplete();
 		}
 		if (PlayerPrefs.GetInt ("levelNumber") == 9 && CarKilled >= 2 && CivilianKilled >= 6 && !isLevelCompleted) {
-			LeveComplete();
+			LevelComplete();
 		}
 		if (PlayerPrefs.GetInt ("levelNumber") == 10 && CarKilled >= 5 && CivilianKilled >= 7 && !isLevelCompleted) {
-			LeveComplete();
+			LevelComplete();
 		}
 	}
 
-	void LeveComplete(){
+	void LevelComplete(){
 		if (isLevelFailed) {
 			return;
 		}
