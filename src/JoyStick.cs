@@ -16,7 +16,7 @@ public class JoyStick : MonoBehaviour {
 	/// -1 means no touch owns the stick; only the touch that began on the knob's collider may drag
 	/// it.
 	/// </summary>
-	float fingerId=-1;
+	int fingerId=-1;
 
 	Vector3 oldPosition;
 
@@ -110,7 +110,7 @@ public class JoyStick : MonoBehaviour {
 		Vector3 relativePos = v3NewPos-oldPosition;
 
 		// Clamps the offset to radius so the knob stays inside the circle.
-		transform.position = oldPosition+Vector3.ClampMagnitude (relativePos, radius);;
+		transform.position = oldPosition+Vector3.ClampMagnitude (relativePos, radius);
 	}
 
 	void OnMouseUpEvent(Vector2 touch)
