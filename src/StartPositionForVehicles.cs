@@ -10,10 +10,10 @@ public class StartPositionForVehicles : MonoBehaviour {
 	/// </summary>
 	void Awake()
 	{
-		WP ho = GetComponent<WP> ();
-		GameObject start = ho.Path.transform.GetChild (0).gameObject;
+		WP wp = GetComponent<WP> ();
+		GameObject start = wp.Path.transform.GetChild (0).gameObject;
 		transform.position = start.transform.position;
-		transform.LookAt (ho.Path.transform.GetChild (1).gameObject.transform);
+		transform.LookAt (wp.Path.transform.GetChild (1));
 	}
 
 	void Update(){

@@ -28,7 +28,7 @@ public class WP : MonoBehaviour {
 	void Start () {
 		ControlScript.enabled = true;
 		TotalChild = Path.transform.childCount;
-		currentposition = (Path.transform.GetChild (i));
+		currentposition = Path.transform.GetChild (i);
 		Script.target = currentposition;
 	}
 	
@@ -37,13 +37,13 @@ public class WP : MonoBehaviour {
 		// Within 4 units of the current waypoint it moves on to child i, so the first hit on
 		// waypoint 0 targets it again.
 		if (Vector3.Distance (Car.transform.position, currentposition.position) < 4f && i < Path.transform.childCount) {
-			currentposition = Path.transform.GetChild(i).transform;
+			currentposition = Path.transform.GetChild(i);
 			i++;
 		}
 		else if(i == Path.transform.childCount && Vector3.Distance (Car.transform.position, currentposition.position) < 4f){
 			// Once it reaches the last child it goes back to child 0, which makes a closed loop.
 			i = 0;
-			currentposition = Path.transform.GetChild(i).transform;
+			currentposition = Path.transform.GetChild(i);
 		}
 		Script.target = currentposition;
 		// Something a short way ahead stops the car, and Reverse moves it on.
